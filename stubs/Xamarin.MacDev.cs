@@ -25,7 +25,7 @@ namespace Xamarin.MacDev
 		public bool TryGetValue<T> (string key, out T value) where T : PObject
 		{
 			PObject obj;
-			value = TryGetValue (key, out obj) ? obj as T : null;
+			value = base.TryGetValue (key, out obj) ? obj as T : null;
 			return value != null;
 		}
 	}
