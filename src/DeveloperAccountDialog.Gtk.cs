@@ -75,7 +75,7 @@ namespace MonoDevelop.MacDev
 			Gtk.Dialog dialog = null;
 			
 			try {
-				dialog = new Gtk.Dialog (Title, (Gtk.Window) TransientFor, Gtk.DialogFlags.Modal | Gtk.DialogFlags.DestroyWithParent) {
+				dialog = new Gtk.Dialog (Title, TransientFor, Gtk.DialogFlags.Modal | Gtk.DialogFlags.DestroyWithParent) {
 					HasSeparator = false,
 					BorderWidth = 6,
 				};
