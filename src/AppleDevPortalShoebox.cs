@@ -50,23 +50,23 @@ namespace MonoDevelop.MacDev
 			if (dotIdx == -1 || dotIdx == 0 || dotIdx == value.Length - 1)
 				return false;
 
-			bool hasDynamicPrefix = false;
+			bool hasTeamPrefix = false;
 
 			// The text counts as having a team prefix only when exactly ten digits or ASCII
 			// uppercase letters come before the first dot. For example, ABCDE12345.com.foo gives
 			// prefix ABCDE12345 and identifier com.foo.
 			if (dotIdx == 10) {
-				hasDynamicPrefix = true;
+				hasTeamPrefix = true;
 				for (int i = 0; i < 10; ++i) {
 					if (!(value[i] <= 'Z' && char.IsLetterOrDigit (value[i]))) {
-						hasDynamicPrefix = false;
+						hasTeamPrefix = false;
 						break;
 					}
 				}
 			}
 
 			string prefix, identifier;
-			if (hasDynamicPrefix) {
+			if (hasTeamPrefix) {
 				prefix = value.Substring (0, dotIdx);
 				identifier = value.Substring (dotIdx + 1);
 			} else {
