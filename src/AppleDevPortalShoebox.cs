@@ -57,7 +57,7 @@ namespace MonoDevelop.MacDev
 			// prefix ABCDE12345 and identifier com.foo.
 			if (dotIdx == 10) {
 				hasTeamPrefix = true;
-				for (int i = 0; i < 10; ++i) {
+				for (int i = 0; i < dotIdx; ++i) {
 					if (!(value[i] <= 'Z' && char.IsLetterOrDigit (value[i]))) {
 						hasTeamPrefix = false;
 						break;
